@@ -12,7 +12,6 @@ namespace AuditExportFormatter
         static void Main()
         {
             Application.EnableVisualStyles();
-            Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new FormMain());
         }
     }
