@@ -48,6 +48,12 @@ namespace AuditExportFormatter
 
             try
             {
+                // Without a fresh backup the .old is stale, and loading it would overwrite the original.
+                if (!isConvertOK)
+                {
+                    return;
+                }
+
                 // Backup fájl betöltése
                 XDocument xDoc = XDocument.Load(fileName + ".old", LoadOptions.PreserveWhitespace);
                 // The declaration is forced to utf-8 so that it matches the encoding the writer

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -114,6 +115,30 @@ namespace AuditExportFormatter.Tests
             Browse(path);
 
             List<string> captions = Boxes(() => ((Button)Control("buttonConvert")).PerformClick());
+
+            Assert.Equal(new[] { "Hiba", "Hiba" }, captions);
+            Assert.Equal(original, File.ReadAllBytes(path));
+        }
+
+        [Fact]
+        public void ConvertFailsAndLeavesFileWhenOldBackupCannotBeDeleted()
+        {
+            string path = Write("locked.xml", "<Adatok><Szamlaszamok/><FkTetelek/></Adatok>", Encoding.UTF8);
+            byte[] original = File.ReadAllBytes(path);
+            File.WriteAllText(path + ".old", "<Adatok><Szamlaszamok/><FkTetelek/><Regi/></Adatok>");
+            Browse(path);
+
+            List<string> captions;
+            // Mono deletes read-only and open files alike; the immutable flag keeps the stale backup.
+            Process.Start("chattr", "+i " + path + ".old").WaitForExit();
+            try
+            {
+                captions = Boxes(() => ((Button)Control("buttonConvert")).PerformClick());
+            }
+            finally
+            {
+                Process.Start("chattr", "-i " + path + ".old").WaitForExit();
+            }
 
             Assert.Equal(new[] { "Hiba", "Hiba" }, captions);
             Assert.Equal(original, File.ReadAllBytes(path));
