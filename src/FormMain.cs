@@ -59,7 +59,6 @@ namespace AuditExportFormatter
                 // The declaration is forced to utf-8 so that it matches the encoding the writer
                 // uses below.
                 xDoc.Declaration = new XDeclaration("1.0", "utf-8", null);
-                XNamespace nav = "";
 
                 // A missing Adatok, Szamlaszamok or Nev element makes Element return null and
                 // throws here. The exception is caught below and reported as a failed conversion.
