@@ -144,7 +144,7 @@ namespace AuditExportFormatter
         private void buttonConvert_Click(object sender, EventArgs e)
         {
             // The converted file is the path last confirmed in the dialog.
-            XMLMod(openFileDialogNAVXML.FileName.ToString());
+            XMLMod(openFileDialogNAVXML.FileName);
         }
 
         private void openFileDialogNAVXML_FileOk(object sender, System.ComponentModel.CancelEventArgs e)
